@@ -56,7 +56,7 @@ public class LevelSelection : MonoBehaviour
                 Lock[i].GetComponent<Image>().enabled = false;
             }
             PlayerPrefs.SetInt("LevelsUnlocked", 1);
-            PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") - 2000);
+            PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - 2000);
             isUnlocked = false;
         }
     }
@@ -104,7 +104,7 @@ public class LevelSelection : MonoBehaviour
     public void Func_UnlockAllLevels()
     {
 
-        if (PlayerPrefs.GetInt("Cash") >= 2000 && PlayerPrefs.GetInt("LevelsUnlocked") == 0)
+        if (PlayerPrefs.GetInt("Coins") >= 2000 && PlayerPrefs.GetInt("LevelsUnlocked") == 0)
         {
             isUnlocked = true;
         }
