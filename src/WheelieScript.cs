@@ -12,6 +12,7 @@ public class WheelieScript : MonoBehaviour
     public float wheelie;
     public float ReverseSpeed;
     public float ReverseWheelie;
+    float startReverseWheelie;
     public Text FlipsCount, flipCounterText, pauseCoinsText;
     public int flipCount, flipCounter;
     Rigidbody rb;
@@ -21,8 +22,8 @@ public class WheelieScript : MonoBehaviour
     void Start()
     {
         startwheelie = wheelie;
-        startwheelie = ReverseWheelie;
-        // Bike 0 and bike 1 both use `Player[0]`, and bikes 2–4 use `Player[1]`–`Player[3]`. Any
+        startReverseWheelie = ReverseWheelie;
+        // Bike 0 and bike 1 both use `Player[0]`, and bikes 2–5 use `Player[1]`–`Player[4]`. Any
         // other value leaves `rb` unset.
         if (MyGameManager.instance.BikeSelected == 0)
         {
@@ -43,6 +44,10 @@ public class WheelieScript : MonoBehaviour
         if (MyGameManager.instance.BikeSelected == 4)
         {
             rb = Player[3].GetComponent<Rigidbody>();
+        }
+        if (MyGameManager.instance.BikeSelected == 5)
+        {
+            rb = Player[4].GetComponent<Rigidbody>();
         }
     }
 
@@ -99,7 +104,7 @@ public class WheelieScript : MonoBehaviour
         }
         else
         {
-            ReverseWheelie = startwheelie;
+            ReverseWheelie = startReverseWheelie;
         }
     }
     /// <summary>
