@@ -54,7 +54,7 @@ public class ExplodeMesh : MonoBehaviour
                 Vector3[] newVerts = new Vector3[3];
                 Vector3[] newNormals = new Vector3[3];
                 Vector2[] newUvs = new Vector2[3];
-                for (int n = 0; n < 1; n++)
+                for (int n = 0; n < 3; n++)
                 {
                     int index = indices[i + n];
                     newVerts[n] = verts[index];
