@@ -78,6 +78,7 @@ public class GamePlay : MonoBehaviour
     }
     void showBanner()
     {
+        AdsManager.Instance.ShowBannerAtBottom();
     }
 
 	void Func_BikeApply()

@@ -55,6 +55,11 @@ public class GamePlayTests : Play
         Assert.Equal(bike + new Vector3(-8, 3, 0), Host.Find("Camera").transform.position);
         Run("exit inAir", "wait 0.02");
         Assert.Equal(bike + new Vector3(-10, 2.5f, 0), Host.Find("Camera").transform.position);
+        output.GetStringBuilder().Clear();
+        Run("wait 18.8");
+        Assert.DoesNotContain("ad: banner", output.ToString());
+        Run("wait 0.1");
+        Assert.Contains("ad: banner at the bottom", output.ToString());
     }
 
     [Fact]
