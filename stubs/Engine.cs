@@ -17,7 +17,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Waiting> waiting = new List<Waiting>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static double time;
         static int frame;
         static bool building;
@@ -200,11 +200,10 @@ namespace UnityEngine
         internal static void Call(MonoBehaviour script, string name, object arg)
         {
             Type type = script.GetType();
-            string key = type.FullName + "." + name;
-            if (!methods.TryGetValue(key, out MethodInfo method))
+            if (!methods.TryGetValue((type, name), out MethodInfo method))
             {
                 method = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                methods[key] = method;
+                methods[(type, name)] = method;
             }
             if (method == null)
             {
