@@ -43,6 +43,10 @@ public static class Host
                 case "click":
                     Click(arg, words.Length > 2 ? words[2] : null);
                     break;
+                case "slide":
+                    Find(arg).GetComponent<Slider>().value = float.Parse(words[2]);
+                    Engine.Frame();
+                    break;
                 case "key":
                     Engine.Press((KeyCode)Enum.Parse(typeof(KeyCode), arg));
                     Engine.Frame();
@@ -79,9 +83,18 @@ public static class Host
         }
     }
 
-    // A button press: the public method of the first component of that type, active ones first.
+    // A button press: the public method of the first component of that type, active ones first,
+    // then the frame that follows it. Where the scene wires buttons to that method, one of them
+    // that is shown and on must be there to press.
     static void Click(string target, string number)
     {
+        string call = number == null ? target : target + " " + number;
+        Button[] wired = Engine.Objects.Select(o => o.GetComponent<Button>()).Where(b => b != null && b.onClick != null && b.onClick.Split(' ')[0] == target).ToArray();
+        if (wired.Length > 0 && !wired.Any(b => b.onClick == call && b.gameObject.activeInHierarchy && b.interactable && b.GetComponent<Image>().enabled))
+        {
+            Console.WriteLine("the button for " + call + " is off");
+            return;
+        }
         string[] names = target.Split('.');
         Component component = Engine.Objects.OrderByDescending(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Component>()).First(c => c.GetType().Name == names[0]);
         MethodInfo method = component.GetType().GetMethod(names[1]);
@@ -95,6 +108,7 @@ public static class Host
         {
             Console.WriteLine(e.InnerException);
         }
+        Engine.Frame();
     }
 
     // The bike that the level's camera follows enters, leaves or hits an active object tagged so.
@@ -107,7 +121,7 @@ public static class Host
 
     static void Show()
     {
-        Console.WriteLine("time scale " + Time.timeScale + ", listener volume " + AudioListener.volume);
+        Console.WriteLine("time scale " + Time.timeScale + ", listener volume " + AudioListener.volume + ", fog " + (RenderSettings.fog ? "on" : "off") + ", skybox " + (RenderSettings.skybox ? RenderSettings.skybox.name : "none"));
         foreach (GameObject go in Engine.Objects.Where(o => o.activeInHierarchy))
         {
             string line = Path(go);
@@ -117,12 +131,14 @@ public static class Host
             Image image = go.GetComponent<Image>();
             AudioSource audio = go.GetComponent<AudioSource>();
             WheelCollider wheel = go.GetComponent<WheelCollider>();
+            Rigidbody body = go.GetComponent<Rigidbody>();
             line += text ? " \"" + text.text + "\"" : "";
             line += slider ? " slider " + slider.value : "";
             line += button ? (button.interactable ? " button on" : " button off") : "";
             line += image && !image.enabled ? " hidden" : "";
             line += audio ? " volume " + audio.volume : "";
             line += wheel ? " torque " + wheel.motorTorque : "";
+            line += body ? string.Format(" rotation ({0:0.00}, {1:0.00}, {2:0.00}, {3:0.00})", body.rotation.x, body.rotation.y, body.rotation.z, body.rotation.w) : "";
             line += go.transform.position.Equals(new Vector3()) ? "" : " at " + go.transform.position;
             Console.WriteLine(line);
         }

@@ -70,10 +70,10 @@ public static class Scenes
         selection.txtAmountNotEnough.SetActive(false);
         selection.mainCamera = mainCamera;
         selection.bikeCam = bikeCam;
-        selection.btnContinue = Button("Continue", bikePanel);
+        selection.btnContinue = Button("Continue", bikePanel, "BikeSelection.Func_BikeSelect");
         selection.Btn_PreviousBike = Button("Previous", bikePanel);
         selection.BtnNextBike = Button("Next", bikePanel);
-        selection.BtnBuy = Button("Buy", bikePanel);
+        selection.BtnBuy = Button("Buy", bikePanel, "BikeSelection.Buy_Func");
         selection.cash = coins;
         selection.TopLevelCompleteText = level;
         selection.buttonSound = buttonSound;
@@ -96,12 +96,14 @@ public static class Scenes
         levels.LockChild = new Button[12];
         for (int i = 0; i < 12; i++)
         {
-            levels.levelButtons[i] = Button("Level" + (i + 1), levelPanel);
+            levels.levelButtons[i] = Button("Level" + (i + 1), levelPanel, "LevelSelection.Func_LoadLevel " + (i + 1));
             levels.levelButtons[i].interactable = false;
-            levels.Lock[i] = Button("Lock", levels.levelButtons[i].gameObject);
+            levels.Lock[i] = Button("Lock", levels.levelButtons[i].gameObject, "LevelSelection.func_LockButtonClick");
             levels.LockChild[i] = Button("Padlock", levels.Lock[i].gameObject);
             levels.levelStars[i] = Stars(levels.levelButtons[i].gameObject);
         }
+        levels.txtLevelLocked = Label("LevelLocked", levelPanel, "This level is locked.").gameObject;
+        levels.txtLevelLocked.SetActive(false);
         levels.buttonSound = buttonSound;
         levels.loadingText = Label("Progress", loadingPanel, "");
         levels.loadingSlider = Make("ProgressBar", loadingPanel).AddComponent<Slider>();
@@ -234,11 +236,13 @@ public static class Scenes
         return label;
     }
 
-    static Button Button(string name, GameObject parent)
+    static Button Button(string name, GameObject parent, string onClick = null)
     {
         GameObject go = Make(name, parent);
         go.AddComponent<Image>();
-        return go.AddComponent<Button>();
+        Button button = go.AddComponent<Button>();
+        button.onClick = onClick;
+        return button;
     }
 
     // Three stars, hidden until earned.

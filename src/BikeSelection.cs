@@ -842,6 +842,8 @@ public class BikeSelection : MonoBehaviour
         panel_LevelSelection.SetActive(false);
 
         count = 0;
+        MyGameManager.instance.BikeSelected = 1;
+        AmountNotEnough.SetActive(false);
 
         LiveBg.SetActive(true);
         mainCamera.SetActive(true);

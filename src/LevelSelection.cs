@@ -17,6 +17,7 @@ public class LevelSelection : MonoBehaviour
     public Button[] levelButtons;
     public Button[] Lock;
     public Button[] LockChild;
+    public GameObject txtLevelLocked;
     public AudioSource buttonSound;
     int count;
     int starsGained;
@@ -63,12 +64,13 @@ public class LevelSelection : MonoBehaviour
 
     public void func_LockButtonClick()
     {
-
+        txtLevelLocked.SetActive(true);
         Invoke("TextHide", 1f);
     }
 
     void TextHide()
     {
+        txtLevelLocked.SetActive(false);
     }
 
     public void Func_LoadLevel(int a)

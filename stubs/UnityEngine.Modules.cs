@@ -17,6 +17,10 @@ namespace UnityEngine.UI
     public class Button : Behaviour
     {
         public bool interactable = true;
+
+        // The call that the scene wires the button to, as the scene holds it: "Script.Method"
+        // and the number that it passes, if any.
+        public string onClick;
     }
 
     public class Image : Behaviour

@@ -148,6 +148,7 @@ public class GamePlayTests : Play
     public void LevelPassedRisesOnlyForTheNextLevelBelowTwelve(int level, int passed)
     {
         PlayerPrefs.SetInt("LevelPassed", passed);
+        Host.Start();
         Ride(level);
         Wheelie(9);
         Run("enter Destination", "wait 1.6");
@@ -244,8 +245,7 @@ public class GamePlayTests : Play
         Run("click GameStates.btn_Settings");
         Assert.Equal(0f, Time.timeScale);
         Assert.True(Shown("Canvas/SettingsPanel"));
-        Get<UnityEngine.UI.Slider>("Canvas/SettingsPanel/Sound").value = 0.25f;
-        Run("wait 0.02");
+        Run("slide Canvas/SettingsPanel/Sound 0.25");
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("Sound", 1));
         Assert.Equal(0.25f, Get<AudioSource>("Button Sound").volume);
         Run("click GameStates.ResetSettings", "click GameStates.btn_Settings_Apply");

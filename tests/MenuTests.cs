@@ -53,9 +53,7 @@ public class MenuTests : Play
     {
         Run("click MainMenu.btn_Settings");
         Assert.True(Shown("Canvas/SettingsPanel"));
-        Get<Slider>("Canvas/SettingsPanel/Music").value = 0.2f;
-        Get<Slider>("Canvas/SettingsPanel/Sound").value = 0.3f;
-        Run("wait 0.02");
+        Run("slide Canvas/SettingsPanel/Music 0.2", "slide Canvas/SettingsPanel/Sound 0.3");
         Assert.Equal(0.2f, PlayerPrefs.GetFloat("Music", 1));
         Assert.Equal(0.3f, Get<AudioSource>("Button Sound").volume);
         Run("click MainMenu.btn_Settings_Apply");
@@ -76,8 +74,7 @@ public class MenuTests : Play
         Assert.False(Shown("Canvas/MainMenuPanel"));
 
         Run("click BikeSelection.Settings_BikeSelec");
-        Get<Slider>("Canvas/SettingsPanel/Music").value = 0.5f;
-        Run("wait 0.02");
+        Run("slide Canvas/SettingsPanel/Music 0.5");
         Assert.Equal(0.5f, Get<AudioSource>("Background Music").volume);
         Run("click BikeSelection.ResetSettings", "click BikeSelection.Apply_Settings");
         Assert.Equal(1f, Get<Slider>("Canvas/SettingsPanel/Music").value);
@@ -105,10 +102,13 @@ public class MenuTests : Play
         Run("click BikeSelection.Func_Next_Bike");
         Assert.True(Shown("Bikes/Bike1"));
         Assert.True(Get<Button>("Canvas/BikeSelectionPanel/Continue").interactable);
-        Run("click BikeSelection.Back_BikeSelection");
+        Run("click BikeSelection.Func_Previous_Bike", "click BikeSelection.Back_BikeSelection");
         Assert.True(Shown("Canvas/MainMenuPanel"));
         Assert.True(Shown("Main Camera"));
-        Run("click MainMenu.Play", "key Escape");
+        Assert.Equal(1, MyGameManager.instance.BikeSelected);
+        Run("click MainMenu.Play");
+        Assert.False(Shown("Canvas/BikeSelectionPanel/AmountNotEnough"));
+        Run("key Escape");
         Assert.True(Shown("Canvas/MainMenuPanel"));
         Assert.False(Shown("Canvas/BikeSelectionPanel"));
     }
@@ -143,7 +143,7 @@ public class MenuTests : Play
             Run("click BikeSelection.Func_Next_Bike");
         }
         Assert.Equal(price.ToString(), TextOf("Canvas/BikeSelectionPanel/Price" + (next + 1)));
-        Run("click BikeSelection.Buy_Func", "wait 0.02");
+        Run("click BikeSelection.Buy_Func");
         Assert.Equal(6000 - price, PlayerPrefs.GetInt("Coins"));
         Assert.Equal((6000 - price).ToString(), TextOf("Canvas/Coins"));
         Assert.Equal(1, PlayerPrefs.GetInt("Bike" + (next + 1)));
@@ -158,7 +158,7 @@ public class MenuTests : Play
         PlayerPrefs.SetInt("Coins", 999);
         Run("click MainMenu.Play", "click BikeSelection.Func_Next_Bike", "click BikeSelection.Buy_Func");
         Assert.True(Shown("Canvas/BikeSelectionPanel/BuyNotEnough"));
-        Run("wait 1.28");
+        Run("wait 1.26");
         Assert.True(Shown("Canvas/BikeSelectionPanel/BuyNotEnough"));
         Run("wait 0.04");
         Assert.False(Shown("Canvas/BikeSelectionPanel/BuyNotEnough"));
@@ -203,14 +203,34 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void ALockedLevelShowsItsNoticeForASecond()
+    {
+        Run("click MainMenu.Play", "click BikeSelection.Func_BikeSelect", "click LevelSelection.func_LockButtonClick");
+        Assert.True(Shown("Canvas/LevelSelectionPanel/LevelLocked"));
+        Run("wait 1");
+        Assert.False(Shown("Canvas/LevelSelectionPanel/LevelLocked"));
+    }
+
+    [Fact]
+    public void AnUnownedBikeOrALockedLevelCannotBeStarted()
+    {
+        Run("click MainMenu.Play", "click BikeSelection.Func_Next_Bike", "click BikeSelection.Func_BikeSelect");
+        Assert.True(Shown("Canvas/BikeSelectionPanel"));
+        Assert.Contains("the button for BikeSelection.Func_BikeSelect is off", output.ToString());
+        Run("click BikeSelection.Func_Previous_Bike", "click BikeSelection.Func_BikeSelect", "click LevelSelection.Func_LoadLevel 9");
+        Assert.True(Shown("Canvas/LevelSelectionPanel"));
+        Assert.Equal(0, PlayerPrefs.GetInt("level"));
+    }
+
+    [Fact]
     public void UnlockAllLevelsSpendsTwoThousandCoinsOnce()
     {
         PlayerPrefs.SetInt("Coins", 4500);
-        Run("click LevelSelection.Func_UnlockAllLevels", "wait 0.02");
+        Run("click LevelSelection.Func_UnlockAllLevels");
         Assert.True(Get<Button>("Canvas/LevelSelectionPanel/Level9").interactable);
         Assert.False(Get<Button>("Canvas/LevelSelectionPanel/Level10").interactable);
         Assert.Equal(2500, PlayerPrefs.GetInt("Coins"));
-        Run("click LevelSelection.Func_UnlockAllLevels", "wait 0.02");
+        Run("click LevelSelection.Func_UnlockAllLevels");
         Assert.Equal(2500, PlayerPrefs.GetInt("Coins"));
     }
 
@@ -218,7 +238,7 @@ public class MenuTests : Play
     public void UnlockAllLevelsNeedsTwoThousandCoins()
     {
         PlayerPrefs.SetInt("Coins", 1999);
-        Run("click LevelSelection.Func_UnlockAllLevels", "wait 0.02");
+        Run("click LevelSelection.Func_UnlockAllLevels");
         Assert.False(Get<Button>("Canvas/LevelSelectionPanel/Level2").interactable);
         Assert.Equal(1999, PlayerPrefs.GetInt("Coins"));
     }
@@ -226,10 +246,12 @@ public class MenuTests : Play
     [Fact]
     public void LoadingALevelSavesItShowsProgressAndOpensGamePlay()
     {
-        Run("click LevelSelection.Func_LoadLevel 4");
+        PlayerPrefs.SetInt("LevelPassed", 3);
+        Host.Start();
+        Run("click MainMenu.Play_JetSelection", "click LevelSelection.Func_LoadLevel 4");
         Assert.Equal(4, PlayerPrefs.GetInt("level"));
         Assert.True(Shown("Canvas/LoadingPanel"));
-        Run("wait 0.04");
+        Run("wait 0.02");
         Assert.Equal("30%", TextOf("Canvas/LoadingPanel/Progress"));
         Assert.Equal(0.3f, Get<Slider>("Canvas/LoadingPanel/ProgressBar").value, 3);
         Run("wait 0.06");

@@ -31,9 +31,15 @@ public abstract class Play
         }
     }
 
-    // Into level n on the bike chosen so far, at the objective panel.
+    // Into level n on the bike chosen so far, at the objective panel. A later level is unlocked
+    // first, as saved progress and a new start would.
     protected static void Level(int n)
     {
+        if (PlayerPrefs.GetInt("LevelPassed") < n - 1)
+        {
+            PlayerPrefs.SetInt("LevelPassed", n - 1);
+            Host.Start();
+        }
         Run("click MainMenu.Play", "click BikeSelection.Func_BikeSelect", "click LevelSelection.Func_LoadLevel " + n, "wait 0.2");
     }
 
