@@ -62,12 +62,11 @@ namespace UnityEngine
             time = 0;
             Time.timeScale = 1;
             AudioListener.volume = 1;
-            RenderSettings.fog = false;
-            RenderSettings.skybox = null;
         }
 
         // Destroys the open scene's objects, except those kept by DontDestroyOnLoad, builds the
-        // named scene, then wakes its active objects.
+        // named scene with its own lighting (neither scene holds fog or a skybox), then wakes its
+        // active objects.
         public static void Load(string name)
         {
             if (!scenes.TryGetValue(name, out Action build))
@@ -82,6 +81,8 @@ namespace UnityEngine
                     Destroy(go);
                 }
             }
+            RenderSettings.fog = false;
+            RenderSettings.skybox = null;
             building = true;
             build();
             building = false;

@@ -37,6 +37,11 @@ public class GamePlayTests : Play
         Assert.Equal(!snow, Shown("EnvironmentOne"));
         Assert.Equal(snow ? "SnowSky" : null, RenderSettings.skybox?.name);
         Assert.Equal(Host.Find("Start" + level).transform.position, Host.Find("Bike1").transform.position);
+        Run("click GameStates.Func_Pause_Game", "click GameStates.Func_MainMenu", "wait 1");
+        Assert.False(RenderSettings.fog);
+        Assert.Null(RenderSettings.skybox);
+        Level(1);
+        Assert.Null(RenderSettings.skybox);
     }
 
     [Fact]
