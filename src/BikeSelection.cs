@@ -33,7 +33,7 @@ public class BikeSelection : MonoBehaviour
 
         MyGameManager.instance.BikeSelected = 1;
 
-        if (PlayerPrefs.GetInt("Coins") == 0)
+        if (!PlayerPrefs.HasKey("Coins"))
         {
             PlayerPrefs.SetInt("Coins", 100);
             cash.text = PlayerPrefs.GetInt("Coins").ToString();
@@ -210,7 +210,7 @@ public class BikeSelection : MonoBehaviour
             btnContinue.GetComponent<Image>().enabled = true;
 
             MyGameManager.instance.BikeSelected = 1;
-            if (PlayerPrefs.GetInt("Bike1") == 1)
+            if (PlayerPrefs.GetInt("Bike1", 1) == 1)
             {
                 
                     BtnBuy.GetComponent<Button>().interactable = false;
@@ -780,6 +780,7 @@ public class BikeSelection : MonoBehaviour
         panel_MainMenu.SetActive(false);
         panel_BikeSelection.SetActive(false);
         panel_LevelSelection.SetActive(true);
+        count = 0;
         LiveBg.SetActive(true);
         mainCamera.SetActive(true);
         bikeCam.SetActive(false);

@@ -6,17 +6,17 @@ public class ExplodeMesh : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        
-        this.gameObject.AddComponent<ExplodeMesh>();
+        if (GetComponent<ExplodeMesh>() == null)
+            this.gameObject.AddComponent<ExplodeMesh>();
         StartCoroutine(this.gameObject.GetComponent<ExplodeMesh>().SplitMesh(true));
     }
 
     // "destroy" destroys the original object
     public IEnumerator SplitMesh(bool destroy)
     {
-        if (GetComponent<MeshFilter>() == null || GetComponent<SkinnedMeshRenderer>() == null)
+        if (GetComponent<MeshFilter>() == null && GetComponent<SkinnedMeshRenderer>() == null)
         
-            yield return null; 
+            yield break; 
 
         if (GetComponent<Collider>())
             GetComponent<Collider>().enabled = false;

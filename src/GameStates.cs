@@ -207,7 +207,7 @@ public class GameStates : MonoBehaviour
        
         buttonSound.Play();
         Time.timeScale = 1f;
-        AudioListener.volume = 1f;
+        AudioListener.volume = MyGameManager.instance.sound;
         panel_Objective.SetActive(false);
         panel_Gameplay.SetActive(true);
     }
@@ -229,7 +229,7 @@ public class GameStates : MonoBehaviour
         buttonSound.Play();
         panel_Pause.SetActive(false);
         panel_Gameplay.SetActive(true);
-        AudioListener.volume = 1f;
+        AudioListener.volume = MyGameManager.instance.sound;
         Time.timeScale = 1f;
     }
     public void Func_MainMenu()

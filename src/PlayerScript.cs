@@ -60,7 +60,7 @@ public class PlayerScript : MonoBehaviour
             isEnd = true;
 
             // Needs at least 25 flip points overall, then a level-specific number of threshold
-            // steps from `WheelieScript.FlipCounter`.
+            // steps from `WheelieScript.FlipCounter`. Short of either, the level fails.
             if (GameObject.Find("Canvas").GetComponent<WheelieScript>().flipCount >= 25)
             {
                 // Two steps means `flipCount` has passed 70. Three steps means 100, four means 150
@@ -96,6 +96,11 @@ public class PlayerScript : MonoBehaviour
                         fireWorks.SetActive(true);
                         Invoke("Complete", 1.5f);
                     }
+                }
+                if (!fireWorks.activeSelf)
+                {
+                    GameObject.Find("Canvas").GetComponent<GameStates>().Func_LevelFail();
+                    FailReason.text = "Not enough flips.";
                 }
             }
             else

@@ -59,6 +59,7 @@ public class WheelieScript : MonoBehaviour
     {
         // `rotation.x` is a quaternion component, not degrees. For a pure X rotation, 0.5 means
         // about 60° and -0.8 about -106°.
+        int countedBefore = flipCount;
         if (rb.rotation.x > .5f && !finished)
         {
             // One point per physics tick while past the threshold. At the default 0.02 s step,
@@ -66,18 +67,19 @@ public class WheelieScript : MonoBehaviour
             flipCount += 1;
             FlipsCount.text = flipCount.ToString();
             pauseCoinsText.text = flipCount.ToString();
-            // Adds the running count rather than 1, so three counted ticks raise the stored total
-            // by 1+2+3 = 6.
-            PlayerPrefs.SetInt("flipPoints", PlayerPrefs.GetInt("flipPoints") + flipCount);
+            PlayerPrefs.SetInt("flipPoints", PlayerPrefs.GetInt("flipPoints") + 1);
         }
         if (rb.rotation.x < -.8f && !finished)
         {
             flipCount += 1;
             FlipsCount.text = flipCount.ToString();
             pauseCoinsText.text = flipCount.ToString();
-            PlayerPrefs.SetInt("flipPoints", PlayerPrefs.GetInt("flipPoints") + flipCount);
+            PlayerPrefs.SetInt("flipPoints", PlayerPrefs.GetInt("flipPoints") + 1);
         }
-        FlipCounter();
+        if (flipCount != countedBefore)
+        {
+            FlipCounter();
+        }
 
         // `deltaRotationReverse` is built from `wheelie` and drives the forward button.
         // `deltaRotation` is built from `ReverseWheelie` and drives the reverse button.

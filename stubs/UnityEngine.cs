@@ -370,6 +370,11 @@ namespace UnityEngine
             prefs[key] = value;
         }
 
+        public static bool HasKey(string key)
+        {
+            return prefs.ContainsKey(key);
+        }
+
         public static void DeleteAll()
         {
             prefs.Clear();

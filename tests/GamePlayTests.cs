@@ -82,6 +82,15 @@ public class GamePlayTests : Play
         Assert.True(wheelie.flipCount >= 220);
         Assert.Equal(wheelie.flipCount.ToString(), TextOf("Canvas/GameplayPanel/FlipPoints"));
         Assert.Equal(wheelie.flipCounter.ToString(), TextOf("Canvas/GameplayPanel/Flips"));
+        Assert.Equal(wheelie.flipCount, PlayerPrefs.GetInt("flipPoints"));
+
+        // Tilted back out of the wheelie right at 100 points, the bike rests there.
+        Host.Start();
+        Ride(1);
+        Wheelie(3);
+        Run("click WheelieScript.WheelieReverse_OnPointerDown", "wait 1", "click WheelieScript.WheelieReverse_OnPointerUp", "wait 1");
+        Assert.Equal(100, Script<WheelieScript>().flipCount);
+        Assert.Equal(3, Script<WheelieScript>().flipCounter);
     }
 
     [Fact]
@@ -167,9 +176,10 @@ public class GamePlayTests : Play
         Ride(1);
         Wheelie(2);
         Assert.Equal(1, Script<WheelieScript>().flipCounter);
-        Run("enter Destination", "wait 2");
+        Run("enter Destination");
         Assert.False(Shown("Fireworks"));
-        Assert.False(Shown("Canvas/LevelFailPanel"));
+        Assert.True(Shown("Canvas/LevelFailPanel"));
+        Assert.Equal("Not enough flips.", TextOf("Canvas/LevelFailPanel/Reason"));
 
         Host.Start();
         Ride(1);
@@ -289,6 +299,7 @@ public class GamePlayTests : Play
         Vector3[] corners = Get<MeshFilter>("Bikes/Bike1").mesh.vertices;
         Run("explode Bikes/Bike1", "wait 0.1");
         Assert.False(Get<MeshRenderer>("Bikes/Bike1").enabled);
+        Assert.Single(Engine.Objects, o => o.name == "Triangle 0");
         Assert.Equal(new[] { corners[0], corners[1], corners[2] }, Get<MeshFilter>("Triangle 0").mesh.vertices);
         Assert.Equal(new[] { corners[2], corners[1], corners[3] }, Get<MeshFilter>("Triangle 1").mesh.vertices);
         Run("wait 1");
