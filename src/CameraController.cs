@@ -9,14 +9,14 @@ public class CameraController : MonoBehaviour
 
     void Start () 
   {
-      float plaertPos_X = player.transform.position.x;
-      float plaertPos_Y = player.transform.position.y;
-      float plaertPos_Z = player.transform.position.z;
+      float playerPos_X = player.transform.position.x;
+      float playerPos_Y = player.transform.position.y;
+      float playerPos_Z = player.transform.position.z;
                          
-      plaertPos_X =plaertPos_X+ distance;
-      plaertPos_Y =    plaertPos_Y+ height;
+      playerPos_X =playerPos_X+ distance;
+      playerPos_Y =    playerPos_Y+ height;
 
-        transform.position = new Vector3(plaertPos_X,plaertPos_Y,plaertPos_Z);
+        transform.position = new Vector3(playerPos_X,playerPos_Y,playerPos_Z);
       offset = transform.position - player.transform.position;
 
   }
@@ -35,14 +35,14 @@ public class CameraController : MonoBehaviour
     }
    public void InAir ()
    {
-      float plaertPos_X = player.transform.position.x;
-      float plaertPos_Y = player.transform.position.y;
-      float plaertPos_Z = player.transform.position.z;
+      float playerPos_X = player.transform.position.x;
+      float playerPos_Y = player.transform.position.y;
+      float playerPos_Z = player.transform.position.z;
                          
-      plaertPos_X = plaertPos_X + distance - 2f;
-      plaertPos_Y =    plaertPos_Y+ height-.5f;
+      playerPos_X = playerPos_X + distance - 2f;
+      playerPos_Y =    playerPos_Y+ height-.5f;
 
-       transform.position = new Vector3(plaertPos_X,plaertPos_Y,plaertPos_Z);
+       transform.position = new Vector3(playerPos_X,playerPos_Y,playerPos_Z);
        offset = transform.position - player.transform.position;
        transform.position = player.transform.position + offset;
         
