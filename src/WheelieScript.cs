@@ -81,19 +81,17 @@ public class WheelieScript : MonoBehaviour
             FlipCounter();
         }
 
-        // `deltaRotationReverse` is built from `wheelie` and drives the forward button.
-        // `deltaRotation` is built from `ReverseWheelie` and drives the reverse button.
         eulerAngleVelocity = new Vector3(wheelie, transform.rotation.y, transform.rotation.z);
-        Quaternion deltaRotationReverse = Quaternion.Euler(eulerAngleVelocity * Time.deltaTime);
+        Quaternion deltaRotation = Quaternion.Euler(eulerAngleVelocity * Time.deltaTime);
         eulerAngleVelocityReverse = new Vector3(ReverseWheelie, transform.rotation.y, transform.rotation.z);
-        Quaternion deltaRotation = Quaternion.Euler(eulerAngleVelocityReverse * Time.deltaTime);
+        Quaternion deltaRotationReverse = Quaternion.Euler(eulerAngleVelocityReverse * Time.deltaTime);
 
         if (IsWheeliePressed)
         {
             // The rate grows while the button is held. For example, with wheelie at -90 and speed
             // 50, one second gives -140 deg/s. Release resets it to `startwheelie`.
             wheelie -= Time.deltaTime * speed;
-            rb.MoveRotation(rb.rotation * deltaRotationReverse);
+            rb.MoveRotation(rb.rotation * deltaRotation);
         }
         else
         {
@@ -102,7 +100,7 @@ public class WheelieScript : MonoBehaviour
         if (IsWheelieReversePressed)
         {
             ReverseWheelie -= Time.deltaTime * ReverseSpeed;
-            rb.MoveRotation(rb.rotation * deltaRotation);
+            rb.MoveRotation(rb.rotation * deltaRotationReverse);
         }
         else
         {
