@@ -25,7 +25,7 @@ public class GameStates : MonoBehaviour
     int levelCount = 1;
     int respawnCount=0;
     float AdTimer = 31;
-    int a;
+    int level;
     int flips;
     public int noOfCoins;
     float timeLeft;
@@ -62,7 +62,7 @@ public class GameStates : MonoBehaviour
         }
         
 
-        a = PlayerPrefs.GetInt("level");
+        level = PlayerPrefs.GetInt("level");
     }
    
     void Update()
@@ -114,7 +114,6 @@ public class GameStates : MonoBehaviour
     {
         int minutes = Mathf.FloorToInt(totalSeconds / 60f);
         int seconds = Mathf.RoundToInt(totalSeconds % 60f);
-        string formatedSeconds = seconds.ToString();
         if (seconds == 60)
         {
             seconds = 0;
@@ -163,7 +162,7 @@ public class GameStates : MonoBehaviour
             {
                 GameObject star = CompStarGO.transform.GetChild(i).gameObject;
                 star.SetActive(true);
-                PlayerPrefs.SetInt("Level" + a + "stars", stars);
+                PlayerPrefs.SetInt("Level" + level + "stars", stars);
             }
             panel_Gameplay.SetActive(false);
             isFinished = true;
