@@ -73,15 +73,15 @@ public class LevelSelection : MonoBehaviour
         txtLevelLocked.SetActive(false);
     }
 
-    public void Func_LoadLevel(int a)
+    public void Func_LoadLevel(int level)
     {
         buttonSound.Play();
         panel_LevelSelection.SetActive(false);
         Panel_loading.SetActive(true);
-        MyGameManager.instance.level_Selected = a;
-        for (int i = 0; i <= a; i++)
+        MyGameManager.instance.level_Selected = level;
+        for (int i = 0; i <= level; i++)
         {
-            PlayerPrefs.SetInt("level", a);
+            PlayerPrefs.SetInt("level", level);
         }
         AudioListener.volume = 0f;
         StartCoroutine(LoadScene());
