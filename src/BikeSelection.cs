@@ -392,7 +392,7 @@ public class BikeSelection : MonoBehaviour
             MyGameManager.instance.BikeSelected = 4;
             BikeActivation_Func(count);
             TagActivation_Func(count);
-            Statistics_Func(count); ;
+            Statistics_Func(count);
         }
         if (count == 4)
         {
